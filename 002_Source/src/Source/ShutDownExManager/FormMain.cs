@@ -178,9 +178,9 @@ namespace ShutDownExManager
 
                 String AppPath = "";
                 AppPath = Environment.CurrentDirectory; //カレントディレクトリを取得
-                if (File.Exists(AppPath + "\\" + _AppExe))
+                if (File.Exists(Path.Combine(AppPath, _AppExe)))
                 {
-                    System.Diagnostics.Process.Start(AppPath + "\\" + _AppExe);
+                    System.Diagnostics.Process.Start(Path.Combine(AppPath, _AppExe));
                 }
 
             }
@@ -603,8 +603,8 @@ namespace ShutDownExManager
                     case "EveryMonth":
                         String _ShutDownTime3 = "";
                         // 終了時刻の文字列を作成
-                        _ShutDownTime3 = _ShutDownTime3 + _ShutDownTime.Year + "/"
-                                        + _ShutDownTime.Month + "/"
+                        _ShutDownTime3 = _ShutDownTime3 + _NowTime.Year + "/"
+                                        + _NowTime.Month + "/"
                                         + (Int32.Parse(_RepeatShutDown) + 1)
                                         + " "
                                         + _ShutDownTime.Hour + ":"

@@ -16,7 +16,7 @@ namespace ShutDownExManager
         /// <summary>
         /// 表示フォーマット(和暦orキリスト暦)
         /// </summary>
-        internal static YearFormat FormatYear { set; get; }
+        internal static YearFormat FormatYear { set; get; } = YearFormat.Seireki;
 
 
         /// <summary>

@@ -105,6 +105,8 @@ namespace System.ServiceProcess
             {
                 throw new InvalidOperationException("An instance of the service is already running.");
             }
+            // 強制終了で残ったロックファイルがあると mono-service は起動しない
+            File.Delete(this.LockFile);
             File.Delete(this.PausedFile);
             Process p = Process.Start(new ProcessStartInfo("mono-service", "\"" + this.ExePath + "\"") { UseShellExecute = false });
             p.WaitForExit();

@@ -234,7 +234,7 @@ namespace ShutDownExCore
 		/// <summary>
 		/// 繰り返し設定から次の日時を求めます(過ぎた1回限りの日時はnull)
 		/// </summary>
-		internal static DateTime? GetNextTime(string timeStr,string repeat,string repeatDay,DateTime now)
+		private static DateTime? GetNextTime(string timeStr,string repeat,string repeatDay,DateTime now)
 		{
 			if(timeStr == null || timeStr == "")
 			{

@@ -85,9 +85,14 @@ namespace System.ServiceProcess
             }
             try
             {
-                string pid = File.ReadAllText(this.LockFile).Trim();
+                // mono-service が pid を書く前のロックファイルは空
+                int pid;
+                if (!int.TryParse(File.ReadAllText(this.LockFile).Trim(), out pid))
+                {
+                    return 0;
+                }
                 string[] stat = File.ReadAllText("/proc/" + pid + "/stat").Split(')');
-                return stat[stat.Length - 1].Trim().StartsWith("Z") ? 0 : int.Parse(pid);
+                return stat[stat.Length - 1].Trim().StartsWith("Z") ? 0 : pid;
             }
             catch (IOException)
             {

@@ -3,7 +3,7 @@
 // プログラムのフォルダに <サービス名>.exe があればインストール済み。開始は mono-service で行い、
 // 停止・一時停止・再開は mono-service のプロセスにシグナル (SIGTERM, SIGUSR1, SIGUSR2) を送る。
 // 状態は mono-service のロックファイル (既定の /tmp/<ファイル名>.lock) の pid が生きているか、
-// 一時停止の記録 (<ロックファイル>.paused) から決まる。
+// シグナルを受けるようになったか (それまでは開始中)、一時停止の記録 (<ロックファイル>.paused) から決まる。
 using System.Diagnostics;
 using System.IO;
 using System.Runtime.InteropServices;
@@ -68,6 +68,10 @@ namespace System.ServiceProcess
                 {
                     return ServiceControllerStatus.Stopped;
                 }
+                if (!CatchesSignal(pid, SIGUSR1))
+                {
+                    return ServiceControllerStatus.StartPending;
+                }
                 if (File.Exists(this.PausedFile) && File.ReadAllText(this.PausedFile) == pid.ToString())
                 {
                     return ServiceControllerStatus.Paused;
@@ -102,6 +106,25 @@ namespace System.ServiceProcess
             {
                 return 0;
             }
+        }
+
+        // mono-service は pid を書いてから約0.5秒後にシグナルを受けるようになる。それまでのシグナルはプロセスを終わらせる
+        private static bool CatchesSignal(int pid, int sig)
+        {
+            try
+            {
+                foreach (string line in File.ReadAllLines("/proc/" + pid + "/status"))
+                {
+                    if (line.StartsWith("SigCgt:"))
+                    {
+                        return ((Convert.ToUInt64(line.Substring(7).Trim(), 16) >> (sig - 1)) & 1) != 0;
+                    }
+                }
+            }
+            catch (IOException)
+            {
+            }
+            return false;
         }
 
         public void Start()

@@ -13,13 +13,10 @@ namespace ShutDownExTests
     /// </summary>
     public class ShutDownExManagerTests : TestBase
     {
-        // Mono では、最小化した画面の ShowInTaskbar を Load の中で変えるとハンドルの作り直しが終わらない。
-        // 先に false にしておけば Load の中の代入は何もしない(Windows と同じ画面になる)。
+        // Program.Main と同じく、何も変えずに作って表示する
         private static MonitorForm Open()
         {
-            MonitorForm form = new MonitorForm();
-            form.ShowInTaskbar = false;
-            return Show(form);
+            return Show(new MonitorForm());
         }
 
         [Fact]

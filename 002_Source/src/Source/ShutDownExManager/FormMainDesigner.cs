@@ -202,6 +202,7 @@ namespace ShutDownExManager
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "FormMain";
+            this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "ShutDownExマネージャ";
             this.Load += new System.EventHandler(this.FormMain_Load);

@@ -5,6 +5,7 @@ using System.IO;
 using System.Windows.Forms;
 using Xunit;
 using MonitorForm = ShutDownExManager::ShutDownExManager.FormMain;
+using WinRegistry = ShutDownExManager::ShutDownExManager.WinRegistry;
 
 namespace ShutDownExTests
 {
@@ -63,6 +64,14 @@ namespace ShutDownExTests
             Assert.True(WaitUntil(() => labelTimer1.Text == "すでに経過済み" && labelTimer2.Text == "", 3000));
         }
 
+        [Fact]
+        public void Registry_DeleteRegistryOfAMissingValueSaysSo()
+        {
+            SaveSettings();
+            Assert.False(new WinRegistry().DeleteRegistry("KickOff"));
+            Assert.Equal(new[] { "レジストリSOFTWARE\\ShutDownExのKickOffがありません！" }, Messages);
+        }
+
         // bin/ の ShutDownEx.exe を動かしているプロセス
         private static Process[] SettingsPrograms()
         {
@@ -76,7 +85,8 @@ namespace ShutDownExTests
         {
             SaveSettings();
             string currentDirectory = Environment.CurrentDirectory;
-            Environment.CurrentDirectory = BinDir;
+            // ログオン時などと同じく、プログラムのフォルダ以外で動かす
+            Environment.CurrentDirectory = Path.GetTempPath();
             MonitorForm form = Open();
             ToolStripMenuItem set = Field<ToolStripMenuItem>(form, "toolStripMenuItemSet");
             // Mono では mono で動く ShutDownEx.exe の名前は mono-sgen なので、「ShutDownEx」という名前のプロセスを別に用意する

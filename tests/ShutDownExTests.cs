@@ -12,6 +12,7 @@ using FormMain = ShutDownEx::ShutDownEx.FormMain;
 using NtpClient = ShutDownEx::ShutDownEx.NtpClient;
 using NtpPacket = ShutDownEx::ShutDownEx.NtpPacket;
 using TimeSynchronizer = ShutDownEx::ShutDownEx.TimeSynchronizer;
+using WinRegistry = ShutDownEx::ShutDownEx.WinRegistry;
 
 namespace ShutDownExTests
 {
@@ -119,6 +120,18 @@ namespace ShutDownExTests
             Assert.True(Find<RadioButton>(monthly, "radioButtonEveryMonth").Checked);
             Assert.Equal("15", Find<ComboBox>(monthly, "comboBoxShutDown").SelectedItem);
             Assert.Equal("15", Find<ComboBox>(monthly, "comboBoxWakeUp").SelectedItem);
+        }
+
+        [Fact]
+        public void Registry_DeleteRegistryRemovesTheValue()
+        {
+            SaveSettings("KickOff", "1", "ShutDownMethod", "ShutDown");
+            WinRegistry winRegistry = new WinRegistry();
+            Assert.True(winRegistry.DeleteRegistry("KickOff"));
+            Assert.Null(Setting("KickOff"));
+            Assert.Equal("ShutDown", Setting("ShutDownMethod"));
+            Assert.False(winRegistry.DeleteRegistry("KickOff"));
+            Assert.Equal(new[] { @"レジストリSOFTWARE\ShutDownExのKickOffがありません！" }, Messages);
         }
 
         [Fact]

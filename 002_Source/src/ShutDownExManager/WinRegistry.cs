@@ -123,7 +123,7 @@ namespace ShutDownExManager
 				if(RegisType == "System.String")
 				{
 					RegistryKey DeleteKey = Registry.LocalMachine.OpenSubKey(rKeyName,true);
-					DeleteKey.DeleteSubKey(rGetValueName,false);
+					DeleteKey.DeleteValue(rGetValueName,false);
 					DeleteKey.Close();
 
 					//レジストリにデータを書き込みます。
@@ -161,7 +161,7 @@ namespace ShutDownExManager
 
 				return true;
 			}
-			catch(NullReferenceException)
+			catch(Exception e) when (e is NullReferenceException || e is ArgumentException)
 			{
 				MessageBox.Show("レジストリSOFTWARE\\ShutDownExの" +rGetValueName+"がありません！");
 				return false;

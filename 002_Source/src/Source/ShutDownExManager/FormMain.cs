@@ -177,7 +177,7 @@ namespace ShutDownExManager
                 }
 
                 String AppPath = "";
-                AppPath = Environment.CurrentDirectory; //カレントディレクトリを取得
+                AppPath = Path.GetDirectoryName(typeof(FormMain).Assembly.Location); //プログラムのフォルダを取得
                 if (File.Exists(Path.Combine(AppPath, _AppExe)))
                 {
                     System.Diagnostics.Process.Start(Path.Combine(AppPath, _AppExe));

@@ -174,10 +174,17 @@ namespace ShutDownEx
                 if (p.Id != curProcess.Id)
                 {
                     //ファイル情報のFileNameが一致するか確認
-                    if (string.Compare(p.MainModule.FileName, curProcess.MainModule.FileName, true) == 0)
+                    try
                     {
-                        //見つかった
-                        return p;
+                        if (string.Compare(p.MainModule.FileName, curProcess.MainModule.FileName, true) == 0)
+                        {
+                            //見つかった
+                            return p;
+                        }
+                    }
+                    catch (System.ComponentModel.Win32Exception)
+                    {
+                        //別のセッションや管理者のプロセスは読めないので飛ばす
                     }
                 }
             }

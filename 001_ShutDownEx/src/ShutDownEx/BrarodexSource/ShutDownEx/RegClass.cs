@@ -106,7 +106,7 @@ namespace ShutDownEx
                 {
                     RegistryKey rKey2 =
                       Microsoft.Win32.Registry.LocalMachine.OpenSubKey(rKeyName, true);
-                    rKey2.DeleteSubKey(rGetValueName, false);
+                    rKey2.DeleteValue(rGetValueName, false);
                     rKey2.Close();
                     //複数行文字列の値として設定し直す。
                     string[] rString = new string[0];
@@ -133,11 +133,11 @@ namespace ShutDownEx
             {
                 RegistryKey rKey =
                   Microsoft.Win32.Registry.LocalMachine.OpenSubKey(rKeyName, true);
-                rKey.DeleteSubKey(rGetValueName);
+                rKey.DeleteValue(rGetValueName);
                 rKey.Close();
                 return true;
             }
-            catch (NullReferenceException)
+            catch (Exception e) when (e is NullReferenceException || e is ArgumentException)
             {
                 MessageBox.Show("レジストリ" + rKeyName + "の" + rGetValueName + "がありません！");
                 return false;

@@ -36,9 +36,11 @@ namespace ShutDownEx
         {
             try
             {
-                Socket socket = this.Connect();
-                this.SendPacket(socket);
-                return this.ReceivePacket(socket);
+                using (Socket socket = this.Connect())
+                {
+                    this.SendPacket(socket);
+                    return this.ReceivePacket(socket);
+                }
             }
             catch (NullReferenceException ex1)
             {

@@ -37,6 +37,9 @@ namespace ShutDownEx
 		[DllImport("kernel32.dll")]
 		private static extern IntPtr GetCurrentProcess();
 
+		[DllImport("kernel32.dll")]
+		private static extern bool CloseHandle(IntPtr hObject);
+
 		[DllImport("advapi32.dll",SetLastError = true)]
 		private static extern bool OpenProcessToken(IntPtr ProcessHandle,uint DesiredAccess,out IntPtr TokenHandle);
 
@@ -85,6 +88,7 @@ namespace ShutDownEx
 			tp.PrivilegeCount = 1;
 			LookupPrivilegeValue(null,"SeShutdownPrivilege",out tp.Luid);
 			AdjustTokenPrivileges(myTok,false,ref tp,0,IntPtr.Zero,IntPtr.Zero);
+			CloseHandle(myTok);
 		}
 
 		/// <summary>

@@ -71,6 +71,18 @@ int SetWaitableTimer(void *hTimer, const int64_t *pDueTime, int lPeriod, void *p
 	return 1;
 }
 
+int CancelWaitableTimer(void *hTimer)
+{
+	standin_log("CancelWaitableTimer");
+	return 1;
+}
+
+int CloseHandle(void *hObject)
+{
+	standin_log("CloseHandle");
+	return 1;
+}
+
 int SetSuspendState(int bHibernate, int bForce, int bWakeupEventsDisabled)
 {
 	standin_log("SetSuspendState hibernate=%d force=%d disableWakeEvent=%d", bHibernate, bForce, bWakeupEventsDisabled);

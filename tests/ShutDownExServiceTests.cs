@@ -79,6 +79,10 @@ namespace ShutDownExTests
             SaveSchedule(midnight, "EveryDay", "", "2025/01/05 06:00");
             Assert.EndsWith("復帰 " + today.AddDays(1).ToString("yyyy/MM/dd 06:00"), core.StartTheShutDownEx());
             Assert.EndsWith("SetWaitableTimer due=" + today.AddDays(1).ToString("yyyy/MM/dd 06:00:00") + " period=0 resume=1\n", StandInCalls());
+            // 復帰を切って予約し直すと、前の復帰タイマも取り消す
+            SaveSchedule(midnight, "EveryDay", "", null);
+            core.StartTheShutDownEx();
+            Assert.EndsWith("CancelWaitableTimer\n", StandInCalls());
 
             SaveSettings();
             Assert.StartsWith("Core 0001:", core.StartTheShutDownEx());

@@ -7,6 +7,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using Xunit;
 using FormMain = ShutDownEx::ShutDownEx.FormMain;
 using NtpClient = ShutDownEx::ShutDownEx.NtpClient;
@@ -164,8 +165,15 @@ namespace ShutDownExTests
             string pid = File.ReadAllText(LockFile);
             Click(form, "buttonPause");
             AssertService(form, Yellow, "01011");
+            // 一時停止中に保存し直した予定は、再開で予約し直す
+            SaveSchedule("Reboot", "Non", "");
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(KeyName, true))
+            {
+                key.SetValue("ShutDownTime", DateTime.Now.AddSeconds(2).ToString("yyyy/MM/dd HH:mm:ss"));
+            }
             Click(form, "buttonContinue");
             AssertService(form, Green, "01101");
+            Assert.True(WaitUntil(() => StandInCalls().StartsWith("ExitWindowsEx flags=0x6 "), 10000));
             Click(form, "buttonRestart");
             AssertService(form, Green, "01101");
             Assert.NotEqual(pid, File.ReadAllText(LockFile));

@@ -30,8 +30,14 @@ namespace ShutDownExCore
 		[DllImport("kernel32.dll",SetLastError = true)]
 		private static extern bool SetWaitableTimer(IntPtr hTimer,ref long pDueTime,int lPeriod,IntPtr pfnCompletionRoutine,IntPtr lpArgToCompletionRoutine,bool fResume);
 
+		[DllImport("kernel32.dll",SetLastError = true)]
+		private static extern bool CancelWaitableTimer(IntPtr hTimer);
+
 		[DllImport("kernel32.dll")]
 		private static extern IntPtr GetCurrentProcess();
+
+		[DllImport("kernel32.dll")]
+		private static extern bool CloseHandle(IntPtr hObject);
 
 		[DllImport("advapi32.dll",SetLastError = true)]
 		private static extern bool OpenProcessToken(IntPtr ProcessHandle,uint DesiredAccess,out IntPtr TokenHandle);
@@ -118,6 +124,10 @@ namespace ShutDownExCore
 				{
 					_Timer.Dispose();
 					_Timer = null;
+				}
+				if(_WakeUpTimer != IntPtr.Zero)
+				{
+					CancelWaitableTimer(_WakeUpTimer);
 				}
 				if(GetKickOff() != "1")
 				{
@@ -289,6 +299,7 @@ namespace ShutDownExCore
 			tp.PrivilegeCount = 1;
 			LookupPrivilegeValue(null,"SeShutdownPrivilege",out tp.Luid);
 			AdjustTokenPrivileges(myTok,false,ref tp,0,IntPtr.Zero,IntPtr.Zero);
+			CloseHandle(myTok);
 		}
 	}
 }

@@ -69,22 +69,28 @@ namespace ShutDownExService
             catch (NullReferenceException nre)
             {
                 // WindowsService0001: サービス開始失敗
-                this.EventLog.WriteEntry("Service 0001:" + nre.Message.ToString(), System.Diagnostics.EventLogEntryType.Information);
+                this.EventLog.WriteEntry("Service 0001:" + nre.Message.ToString(), System.Diagnostics.EventLogEntryType.Error);
+                throw;
             }
         }
 
         protected override void OnStop()
         {
+            this.timerCheck.Stop();
             base.OnStop();
         }
 
         protected override void OnPause()
         {
+            this.timerCheck.Stop();
             base.OnPause();
         }
 
         protected override void OnContinue()
         {
+            // 一時停止中に保存された設定で予約し直す
+            this.EventLog.WriteEntry("Service 0000:" + new CoreComponent().StartTheShutDownEx(), System.Diagnostics.EventLogEntryType.Information);
+            this.timerCheck.Start();
             base.OnContinue();
         }
 
@@ -135,6 +141,7 @@ namespace ShutDownExService
                         // WindowsService0100: サービス停止
                         this.EventLog.WriteEntry("Service 0100:終了方法が設定されていないため停止します。", System.Diagnostics.EventLogEntryType.Information);
                         this.Stop();
+                        return;
                     }
 
                     // 終了日時チェック

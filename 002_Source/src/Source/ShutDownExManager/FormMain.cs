@@ -604,12 +604,12 @@ namespace ShutDownExManager
                         String _ShutDownTime3 = "";
                         // 終了時刻の文字列を作成
                         _ShutDownTime3 = _ShutDownTime3 + _NowTime.Year + "/"
-                                        + _NowTime.Month + "/"
-                                        + (Int32.Parse(_RepeatShutDown) + 1)
+                                        + _NowTime.Month + "/1"
                                         + " "
                                         + _ShutDownTime.Hour + ":"
                                         + _ShutDownTime.Minute + ":00";
-                        _ShutDownTime = DateTime.Parse(_ShutDownTime3, DateTimeFormatInfo.InvariantInfo);
+                        // 月末を過ぎる日は翌月へ
+                        _ShutDownTime = DateTime.Parse(_ShutDownTime3, DateTimeFormatInfo.InvariantInfo).AddDays(Int32.Parse(_RepeatShutDown));
                         if (_ShutDownTime <= _NowTime)
                         {
                             _ShutDownTime = _ShutDownTime.AddMonths(1);

@@ -1692,7 +1692,7 @@ namespace ShutDownEx
 						break;
 				}
 				System.Net.IPHostEntry iphostentry = System.Net.Dns.GetHostEntry(strNtpServer);
-				System.Net.IPAddress ipadd = iphostentry.AddressList[0] as System.Net.IPAddress;
+				System.Net.IPAddress ipadd = iphostentry.AddressList[0];
 				NtpClient ntpclient = new NtpClient(ipadd);
 				NtpPacket np = ntpclient.GetNtpData();
 				TimeSynchronizer synchronizer = new TimeSynchronizer();

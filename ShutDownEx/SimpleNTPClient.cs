@@ -54,7 +54,7 @@ namespace ShutDownEx
             {
                 byte[] recvData = new byte[68];
                 EndPoint endPoint = new IPEndPoint(IPAddress.Any, 0);
-                int bytes = socket.ReceiveFrom(recvData, ref endPoint);
+                socket.ReceiveFrom(recvData, ref endPoint);
 
                 return new NtpPacket(recvData);
             }

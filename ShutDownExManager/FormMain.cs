@@ -631,7 +631,7 @@ namespace ShutDownExManager
 
             if (dow == wantDayOfWeek) { return day; }
 
-            return day.AddDays((((6 - ((int)(day.DayOfWeek)) + ((int)(wantDayOfWeek))) % 7) + 1));
+            return day.AddDays((6 - (int)dow + (int)wantDayOfWeek) % 7 + 1);
         }
         #endregion
 

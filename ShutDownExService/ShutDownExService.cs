@@ -69,7 +69,7 @@ namespace ShutDownExService
             catch (NullReferenceException nre)
             {
                 // WindowsService0001: サービス開始失敗
-                this.EventLog.WriteEntry("Service 0001:" + nre.Message.ToString(), System.Diagnostics.EventLogEntryType.Error);
+                this.EventLog.WriteEntry("Service 0001:" + nre.Message, System.Diagnostics.EventLogEntryType.Error);
                 throw;
             }
         }
@@ -164,7 +164,7 @@ namespace ShutDownExService
             catch (NullReferenceException nre)
             {
                 // WindowsService0103: サービス停止失敗
-                this.EventLog.WriteEntry("Service 0103:" + nre.Message.ToString(), System.Diagnostics.EventLogEntryType.Information);
+                this.EventLog.WriteEntry("Service 0103:" + nre.Message, System.Diagnostics.EventLogEntryType.Information);
             }
         }
     }

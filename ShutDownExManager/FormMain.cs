@@ -216,8 +216,7 @@ namespace ShutDownExManager
                     // 繰返し指定の取得
                     _RepeatShutDown = wr.GetRegistry("RepeatShutDown");
 
-                    string Wareki;
-                    Wareki = "";
+                    string Day = "";
                     
                     switch(_Repeat)
                     {
@@ -238,11 +237,11 @@ namespace ShutDownExManager
                             _StrSetting1 = "毎週" + "日月火水木金土".Substring(Int32.Parse(_RepeatShutDown),1) + "曜日" + _ShutDownTime.Hour + "時" + _ShutDownTime.Minute + "分　";
                             break;
                         case "EveryMonth":
-                            Wareki = "" ;
+                            Day = "" ;
                             if ( _RepeatShutDown != "" && _RepeatShutDown != null)
                             {
-                                Wareki = (Int32.Parse(_RepeatShutDown) + 1).ToString();
-                                _StrSetting1 = "毎月" + Wareki + "日" + _ShutDownTime.Hour + "時" + _ShutDownTime.Minute + "分　";
+                                Day = (Int32.Parse(_RepeatShutDown) + 1).ToString();
+                                _StrSetting1 = "毎月" + Day + "日" + _ShutDownTime.Hour + "時" + _ShutDownTime.Minute + "分　";
                             }
                             else
                             {
@@ -335,11 +334,11 @@ namespace ShutDownExManager
                                 _StrSetting2 = "毎週" + "日月火水木金土".Substring(Int32.Parse(_RepeatWakeUp), 1) + "曜日" + _WakeUpTime.Hour + "時" + _WakeUpTime.Minute + "分　";
                                 break;
                             case "EveryMonth":
-                                string Wareki = "";
+                                string Day = "";
                                 if (_RepeatWakeUp != "" && _RepeatWakeUp != null)
                                 {
-                                    Wareki = (Int32.Parse(_RepeatWakeUp) + 1).ToString();
-                                    _StrSetting2 = "毎月" + Wareki + "日" + _WakeUpTime.Hour + "時" + _WakeUpTime.Minute + "分　";
+                                    Day = (Int32.Parse(_RepeatWakeUp) + 1).ToString();
+                                    _StrSetting2 = "毎月" + Day + "日" + _WakeUpTime.Hour + "時" + _WakeUpTime.Minute + "分　";
                                 }
                                 else
                                 {
